@@ -106,7 +106,7 @@ public class BearIdle : MonoBehaviour
 						if(roar)
 						{
 							if(PlayerPrefs.GetInt("sound")==1)
-							audio.PlayOneShot(deathsound);
+							audio.PlayOneShot(roarsound);
 						
 							roar=false;
 						}

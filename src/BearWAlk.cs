@@ -101,7 +101,7 @@ public class BearWAlk : MonoBehaviour
 					   if(roar)
 						{
 							if(PlayerPrefs.GetInt("sound")==1)
-							audio.PlayOneShot(deathsound);
+							audio.PlayOneShot(roarsound);
 
 							roar=false;
 						}

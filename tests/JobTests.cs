@@ -93,7 +93,7 @@ public class JobTests
 		Run(2);
 		Assert.Equal("4LegsDeath", scene.walker.animation.playing);
 		Assert.Equal(killed + 1, BearCounter.killedBear);
-		Assert.Equal(new[] { scene.walker.deathsound, scene.walker.deathsound }, scene.walker.audio.played);
+		Assert.Equal(new[] { scene.walker.roarsound, scene.walker.deathsound }, scene.walker.audio.played);
 		Assert.Equal(0, Across(at, scene.walker.transform.position));
 	}
 
@@ -116,7 +116,7 @@ public class JobTests
 		int drawn = GUI.drawn.Count;
 		Run(0.5f);
 		Assert.Equal(drawn, GUI.drawn.Count);
-		Assert.Equal(new[] { scene.walker.deathsound, scene.walker.playersound }, scene.walker.audio.played);
+		Assert.Equal(new[] { scene.walker.roarsound, scene.walker.playersound }, scene.walker.audio.played);
 	}
 
 	[Theory]

@@ -14,7 +14,7 @@ public class RuleTests
 		Kill(scene.idle);
 		Assert.Equal("4LegsDeath", scene.idle.animation.playing);
 		Assert.Equal(killed + 1, BearCounter.killedBear);
-		Assert.Equal(new[] { scene.idle.deathsound, scene.idle.deathsound }, scene.idle.audio.played);
+		Assert.Equal(new[] { scene.idle.roarsound, scene.idle.deathsound }, scene.idle.audio.played);
 	}
 
 	[Fact]
