@@ -64,11 +64,11 @@ public class BearIdle : MonoBehaviour
 	void Update()
 	{
 		//positioning character on terrain
-		Vector3 postion=myTransform.position;
+		Vector3 position=myTransform.position;
 		// Lifts the bear by an eighth of its height above the sampled terrain height, so a bear
 		// scaled 8 high sits 1 unit up.
 		float offset=myTransform.localScale.y/8;
-		myTransform.position=new Vector3(postion.x,Terrain.activeTerrain.SampleHeight(postion)+offset,postion.z);
+		myTransform.position=new Vector3(position.x,Terrain.activeTerrain.SampleHeight(position)+offset,position.z);
 		
 		//idle state of bear enemy
 		if(idlestate)

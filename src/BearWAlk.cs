@@ -72,9 +72,9 @@ public class BearWAlk : MonoBehaviour
 	void Update()
 	{
 		//positioning character on terrain
-		Vector3 postion=myTransform.position;
+		Vector3 position=myTransform.position;
 		float offset=myTransform.localScale.y/8;
-		myTransform.position=new Vector3(postion.x,Terrain.activeTerrain.SampleHeight(postion)+offset,postion.z);
+		myTransform.position=new Vector3(position.x,Terrain.activeTerrain.SampleHeight(position)+offset,position.z);
 		
 		if(GUI_Controller.start)
 		{
