@@ -177,7 +177,7 @@ public class BearIdle : MonoBehaviour
 						
 					// Started on every attack frame; each running copy fails the mission after two
 					// seconds unless the bear has died by then.
-					StartCoroutine(Waitone(2.0f));
+					StartCoroutine(Waitattack(2.0f));
 				}
 			}
 		}
@@ -237,7 +237,7 @@ public class BearIdle : MonoBehaviour
 		GUI_Controller.missioncomplete=false;
 		GUI_Controller.missionfailed=true;
 	}
-	IEnumerator Waitone(float waitTime)
+	IEnumerator Waitattack(float waitTime)
 	{
 		bloodtextshow=true;
 		
